@@ -29,6 +29,8 @@ public class EnemyHealthHandler : MonoBehaviour
 
     void LevelCompletedFunction()
     {
+        LevelCompleted.SetActive(true);
+        CongratulationPanel.SetActive(true);
     }
     public void ReduceHealth(float amount)
     {

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroyGameObject : MonoBehaviour
+{
+    public float time;
+
+    public void DestroyThisGameObject()
+    {
+        Destroy(gameObject, time);
+    }
+}
