@@ -248,7 +248,7 @@ public static class Scenes
         }
 
         Body("Activator", "Untagged", -20).AddComponent<ActivationScript>();
-        var group = Panel("Group");
+        var group = Obj("Group");
         group.AddComponent<DisableParent>().childs = new[] { Obj("GroupChild", group) };
         var webRoot = Body("WebRoot", "Untagged", -25);
         webRoot.GetComponent<BoxCollider>().enabled = false;

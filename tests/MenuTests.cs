@@ -46,9 +46,10 @@ public class MenuTests : Play
     [Fact]
     public void SelectPlayerOpensModesAndModeBackReturns()
     {
+        PlayerSelection.playerIndex = 0;
         Menu.Play();
-        Get<PlayerSelection>("PlayerSelection").SelectPlayer(2);
-        Assert.Equal(2, PlayerSelection.playerIndex);
+        Get<PlayerSelection>("PlayerSelection").SelectPlayer(1);
+        Assert.Equal(1, PlayerSelection.playerIndex);
         Assert.False(Shown("PlayerSelection"));
         Assert.True(Shown("ModeSelection"));
 
