@@ -23,7 +23,7 @@ public class GameplayTests : Play
         Assert.Equal("Black", Get<SkinnedMeshRenderer>("Body").material.name);
         Assert.Equal("Destroy the cars", Get<Text>("Objective").text);
         Assert.False(Shown("InfoBtn"));
-        Assert.Equal(50, GameObject.Find("Player").transform.position.x);
+        Assert.Equal(50, Find("Player").transform.position.x);
 
         PlayerPrefs.SetString("PowersCollected", "true");
         MainMenuHandler.missionNum = 0;
@@ -284,7 +284,7 @@ public class GameplayTests : Play
     public void PoliceChaseTheTargetFrameByFrame()
     {
         Gameplay(0);
-        var target = GameObject.Find("Van");
+        var target = Find("Van");
         Game.EnablePoliceCars(target);
         Host.Frame();
         target.transform.position = new Vector3(7, 0, 3);

@@ -24,8 +24,9 @@ public abstract class Play
     }
 
     protected static void Wait(float seconds) => Scenes.Wait(seconds);
-    protected static bool Shown(string name) => GameObject.Find(name) != null;
-    protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    protected static GameObject Find(string name) => GameObject.Find(name);
+    protected static bool Shown(string name) => Find(name) != null;
+    protected static T Get<T>(string name) => Find(name).GetComponent<T>();
     protected static string Scene => SceneManager.GetActiveScene().name;
     protected static int Coins => PlayerPrefs.GetInt("Coins");
 

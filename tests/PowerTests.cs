@@ -45,7 +45,7 @@ public class PowerTests : Play
     {
         Gameplay(2);
         Assert.All(buttons, b => Assert.False(Shown(b)));
-        Assert.Null(GameObject.Find("Pickup0"));
+        Assert.Null(Find("Pickup0"));
 
         PlayerPrefs.SetInt("collectPower3", 1);
         Gameplay(0);
@@ -59,7 +59,7 @@ public class PowerTests : Play
     public void PlayerOnFootCollectsEveryPickup()
     {
         Gameplay(0);
-        Program.Hit(GameObject.Find("Player"), GameObject.Find("Pickup0"));
+        Program.Hit(Find("Player"), Find("Pickup0"));
         Host.Frame();
         Assert.True(Shown("SwingBtn"));
         Assert.True(Shown("CollectPowerPanel"));
@@ -68,7 +68,7 @@ public class PowerTests : Play
         Assert.False(Shown("Pickup0"));
         Assert.Equal("", PlayerPrefs.GetString("PowersCollected"));
 
-        for (int i = 1; i < 5; i++) Program.Hit(GameObject.Find("Player"), GameObject.Find("Pickup" + i));
+        for (int i = 1; i < 5; i++) Program.Hit(Find("Player"), Find("Pickup" + i));
         Assert.Equal("true", PlayerPrefs.GetString("PowersCollected"));
         Assert.Equal("All Powers Collected", Get<Text>("CollectPowerText").text);
     }
@@ -77,9 +77,9 @@ public class PowerTests : Play
     public void OnlyThePlayersCarIsToldToGetOut()
     {
         Gameplay(0);
-        Program.Hit(GameObject.Find("FastCar"), GameObject.Find("Pickup2"));
+        Program.Hit(Find("FastCar"), Find("Pickup2"));
         Assert.False(Shown("GetOutCarPanel"));
-        Program.Hit(GameObject.Find("PlayerCar"), GameObject.Find("Pickup2"));
+        Program.Hit(Find("PlayerCar"), Find("Pickup2"));
         Host.Frame();
         Assert.True(Shown("GetOutCarPanel"));
         Assert.True(Shown("Pickup2"));

@@ -7,8 +7,6 @@ using Xunit;
 
 public class WorldTests : Play
 {
-    static GameObject Find(string name) => GameObject.Find(name);
-
     static GameObject Fireball()
     {
         RopeThrowingScript.instance.ShootFireball();
