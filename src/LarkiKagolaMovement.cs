@@ -14,7 +14,7 @@ public class LarkiKagolaMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        this.transform.Translate(Vector3.forward * 2);
+        this.transform.Translate(Vector3.forward * 120 * Time.deltaTime);
     }
 
     private void OnParticleCollision(GameObject other)

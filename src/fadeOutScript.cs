@@ -3,14 +3,9 @@ using UnityEngine.UI;
 
 public class fadeOutScript : MonoBehaviour
 {
-    // Use this for initialization
-    void Start()
-    {
-        GetComponent<Image>().CrossFadeAlpha(1, 0f, true);
-    }
-
     void OnEnable()
     {
+        GetComponent<Image>().CrossFadeAlpha(1, 0f, true);
         // Fades to 10% alpha over 3 s, but the object is hidden after 2 s.
         GetComponent<Image>().CrossFadeAlpha(0.1f, 3f, true);
         Invoke("disable", 2f);

@@ -15,8 +15,8 @@ public class golaMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Moves 2 local units per frame. With the 1 s lifetime that is about 120 units at 60 fps.
-        this.transform.Translate(Vector3.forward * 2);
+        // Moves 120 local units per second, so about 120 units over the 1 s lifetime.
+        this.transform.Translate(Vector3.forward * 120 * Time.deltaTime);
 
     }
 
