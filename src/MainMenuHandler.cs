@@ -15,7 +15,7 @@ public class MainMenuHandler : MonoBehaviour
     AudioSource buttonSound;
     public Text coinsText;
     public static MainMenuHandler instance;
-    int dummyIndex;
+    int selectedMode;
 
     private void Awake()
     {
@@ -113,12 +113,12 @@ public class MainMenuHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// dummyIndex holds the chosen mode for UnlockMode. Turning the panel off and on re-runs its
+    /// selectedMode holds the chosen mode for UnlockMode. Turning the panel off and on re-runs its
     /// OnEnable.
     /// </summary>
     public void SelectMode(int index)
     {
-        dummyIndex = index;
+        selectedMode = index;
 
         if (PlayerPrefs.GetInt("UnlockMode" + index) == 1)
         {
@@ -139,7 +139,7 @@ public class MainMenuHandler : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("Coins") >= 5000)
         {
-            PlayerPrefs.SetInt("UnlockMode" + dummyIndex, 1);
+            PlayerPrefs.SetInt("UnlockMode" + selectedMode, 1);
             PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - 5000);
             successfullyPurchased.SetActive(true);
         }
