@@ -77,7 +77,7 @@ public class CollectPowerManager : MonoBehaviour {
                 // the child indices.
                 if (powersParent.transform.GetChild(i).GetComponent<CollectPower>().powerIndex == 4)
                 {
-                    Destroy(powersParent.transform.GetChild(i).transform.gameObject);
+                    Destroy(powersParent.transform.GetChild(i).gameObject);
                     break;
                 }
             }
@@ -96,7 +96,7 @@ public class CollectPowerManager : MonoBehaviour {
             {
                 if (powersParent.transform.GetChild(i).GetComponent<CollectPower>().powerIndex == 1)
                 {
-                    Destroy(powersParent.transform.GetChild(i).transform.gameObject);
+                    Destroy(powersParent.transform.GetChild(i).gameObject);
                     break;
                 }
             }

@@ -19,9 +19,9 @@ public class LarkiKagolaMovement : MonoBehaviour
 
     private void OnParticleCollision(GameObject other)
     {
-        print(other.gameObject.name);
+        print(other.name);
 
-        if (other.gameObject.CompareTag("Enemy"))
+        if (other.CompareTag("Enemy"))
         {
             other.GetComponent<Animator>().Play("hit");
             // ReduceHealth scales by deltaTime, so each collision removes one frame's share: at 60

@@ -44,7 +44,7 @@ public class MainManger : MonoBehaviour
 
     [Space(10)]
     [Header("Web Parameters")]
-    public UnityEngine.UI.Button webThrowBtn;
+    public Button webThrowBtn;
     public GameObject[] ropeHide, swingHide, jumpHide, pistolBtns;
 
     [Space(10)]
@@ -80,7 +80,7 @@ public class MainManger : MonoBehaviour
 
     public AudioSource explosion, hit, pull, spiderWeb;
 
-    public UnityEngine.UI.Button throwRope;
+    public Button throwRope;
 
     public carFollowingScript[] policeCars;
 
@@ -407,8 +407,8 @@ public class MainManger : MonoBehaviour
              missions[missionIndex].civiliansToKill + missions[missionIndex].gangstersToKill + missions[missionIndex].policeToKill);
 
         percentage = statsSliders.progressSlider.fillAmount * 100;
-        progressText.text = percentage.ToString("F0") + " %".ToString();
-        progressTextNew.text = percentage.ToString("F0") + " %".ToString();
+        progressText.text = percentage.ToString("F0") + " %";
+        progressTextNew.text = percentage.ToString("F0") + " %";
 
         if(carsDestroyed >= missions[missionIndex].carsToDestroy && bikesDestroyed >= missions[missionIndex].bikesToDestroy &&
             civiliansKilled >= missions[missionIndex].civiliansToKill && gangstersKilled >= missions[missionIndex].gangstersToKill &&

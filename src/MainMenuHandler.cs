@@ -79,7 +79,7 @@ public class MainMenuHandler : MonoBehaviour
             if (PlayerPrefs.GetInt("UnlockMode" + i) == 1)
             {
                 // A button's first child is hidden once its mode is unlocked.
-                LevelButtons[i].transform.GetChild(0).transform.gameObject.SetActive(false);
+                LevelButtons[i].transform.GetChild(0).gameObject.SetActive(false);
             }
         }
 

@@ -16,7 +16,7 @@ public class particleCollisionScript : MonoBehaviour
     {
         // Each particle hitting a Player-tagged object costs 1 health and spawns an effect 7 units
         // above it.
-        if (other.gameObject.tag == "Player")
+        if (other.tag == "Player")
         {
             PlayerHealth.GetComponent<PlayerHealthHandler>().ReducePlayerHealth(1f);
             Instantiate(HitEffect, new Vector3(other.transform.position.x, other.transform.position.y + 7, other.transform.position.z), Quaternion.identity);
